@@ -148,7 +148,7 @@ namespace UnityEngine
             {
                 foreach (var b in o.parts.OfType<MonoBehaviour>())
                 {
-                    if (!objects.Contains(o) || !b.enabled)
+                    if (!b.enabled)
                     {
                         continue;
                     }

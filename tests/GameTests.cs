@@ -84,6 +84,7 @@ public class GameTests
         Assert.Equal("success:successParticle", Seen(c));
         c = Begin(0);
         Engine.Frame(0.1f, KeyCode.C);
+        Engine.Frame(0.1f, KeyCode.C);
         Engine.Frame(0.1f);
         Engine.Frame(0.1f, KeyCode.C);
         Hit("Rock");
