@@ -146,12 +146,8 @@ namespace UnityEngine
             Time.clock += seconds;
             foreach (var o in objects.ToList())
             {
-                foreach (var b in o.parts.OfType<MonoBehaviour>())
+                foreach (var b in o.parts.OfType<MonoBehaviour>().Where(b => b.enabled))
                 {
-                    if (!b.enabled)
-                    {
-                        continue;
-                    }
                     if (!b.started)
                     {
                         b.started = true;
