@@ -35,7 +35,7 @@ public static class Level
         craft.AddComponent<Rigidbody>();
         craft.AddComponent<AudioSource>();
         particles.Clear();
-        foreach (MonoBehaviour s in new MonoBehaviour[] { craft.AddComponent<Motion>(), craft.AddComponent<Obstacle>() })
+        foreach (var s in new MonoBehaviour[] { craft.AddComponent<Motion>(), craft.AddComponent<Obstacle>() })
         {
             foreach (var f in s.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
             {
