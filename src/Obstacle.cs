@@ -25,8 +25,8 @@ public class Obstacle : MonoBehaviour
     private void OnCollisionEnter(Collision other)
     {
         // Finish contacts are handled even while isTransitioning is true; every other tag is
-        // handled only when it is false.
-        if (!isTransitioning || other.gameObject.tag == "Finish")
+        // handled only when it is false. None is handled once a contact has stopped Motion.
+        if (GetComponent<Motion>().enabled && (!isTransitioning || other.gameObject.tag == "Finish"))
         {
             switch (other.gameObject.tag)
             {
@@ -64,6 +64,7 @@ public class Obstacle : MonoBehaviour
 
     private void PlayMusic(AudioClip play)
     {
+        audioSource.Stop();
         if (!audioSource.isPlaying)
         {
             audioSource.PlayOneShot(play);
@@ -72,7 +73,6 @@ public class Obstacle : MonoBehaviour
 
     private void ReloadLevel()
     {
-        // This is set before loading, so contacts in the meantime cannot queue a second load.
         isTransitioning = true;
         int currentLevel = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
         LoadLevel(currentLevel);

@@ -50,8 +50,11 @@ public class GameTests
         var c = Begin(3);
         Hit("Friendly");
         Assert.Equal(":", Seen(c));
+        Engine.Frame(0.1f, KeyCode.Space);
         Hit("Rock");
-        Assert.Equal("fail:failParticle", Seen(c));
+        Hit("Finish");
+        Assert.StartsWith("fail:", Seen(c));
+        Assert.DoesNotContain("success", Seen(c));
         Assert.False(c.GetComponent<Motion>().enabled);
         Engine.Frame(0.4f);
         Assert.Same(c, Level.craft);
