@@ -22,10 +22,10 @@ public class Cheats : MonoBehaviour
 
     private void LoadNextLevel()
     {
-        int nextLevel = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
-        Debug.Log(nextLevel + " " + (nextLevel+1)%levelCount);
+        int currentLevel = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
+        Debug.Log(currentLevel + " " + (currentLevel+1)%levelCount);
         // Wraps at levelCount: from build index 6 with levelCount 7, (6 + 1) % 7 loads index 0.
-        UnityEngine.SceneManagement.SceneManager.LoadScene((nextLevel + 1) % levelCount);
+        UnityEngine.SceneManagement.SceneManager.LoadScene((currentLevel + 1) % levelCount);
     }
     /// <summary>
     /// Sets where the L key wraps; build indices at or above this value are never reached by that

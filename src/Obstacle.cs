@@ -81,9 +81,9 @@ public class Obstacle : MonoBehaviour
     private void FinishLevel()
     {
         isTransitioning = true;
-        int nextLevel = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
+        int currentLevel = UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex;
         // Wraps like the L key: index 6 with levelCount 7 loads 0.
-        LoadLevel((nextLevel + 1) % levelCount);
+        LoadLevel((currentLevel + 1) % levelCount);
     }
 
     private void LoadLevel(int level)
