@@ -54,9 +54,9 @@ public class Motion : MonoBehaviour
         
     }
 
-    private void PlayParticle(ParticleSystem center)
+    private void PlayParticle(ParticleSystem particle)
     {
-        center.Play();
+        particle.Play();
     }
 
     private void PlaySound(AudioClip boost)

@@ -52,9 +52,9 @@ public class Obstacle : MonoBehaviour
         }
     }
 
-    private void PlayParticles(ParticleSystem successParticle)
+    private void PlayParticles(ParticleSystem particle)
     {
-        successParticle.Play();
+        particle.Play();
     }
 
     private void StopMovement()
@@ -62,12 +62,12 @@ public class Obstacle : MonoBehaviour
         GetComponent<Motion>().enabled = false;
     }
 
-    private void PlayMusic(AudioClip play)
+    private void PlayMusic(AudioClip clip)
     {
         audioSource.Stop();
         if (!audioSource.isPlaying)
         {
-            audioSource.PlayOneShot(play);
+            audioSource.PlayOneShot(clip);
         }
     }
 
