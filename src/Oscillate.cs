@@ -4,7 +4,6 @@ public class Oscillate : MonoBehaviour
 {
     Vector3 startPosition;
     [SerializeField] Vector3 endPosition;
-    float endOffset;
 
     Vector3 lastPosition;
     float period = 2f;
@@ -19,12 +18,11 @@ public class Oscillate : MonoBehaviour
     void Update()
     {
         float cycle = Time.time / period;
-        const float piTour = 2 * Mathf.PI;
-        float ratio = Mathf.Sin(piTour * cycle);
+        const float tau = 2 * Mathf.PI;
+        float ratio = Mathf.Sin(tau * cycle);
 
-        endOffset = ratio;
         // The object swings between startPosition minus endPosition and plus endPosition. One full
         // cycle takes 2 seconds, and it is at the plus end at Time.time 0.5.
-        transform.position = endOffset*endPosition + startPosition;
+        transform.position = ratio*endPosition + startPosition;
     }
 }
