@@ -65,10 +65,7 @@ public class Obstacle : MonoBehaviour
     private void PlayMusic(AudioClip clip)
     {
         audioSource.Stop();
-        if (!audioSource.isPlaying)
-        {
-            audioSource.PlayOneShot(clip);
-        }
+        audioSource.PlayOneShot(clip);
     }
 
     private void ReloadLevel()
